@@ -1,6 +1,5 @@
-// A plain stand-in for the Unity engine: only the members the game's scripts call, plus the few that
-// example/ needs to drive them. No physics, rendering or sound; example/ runs the frames and sends
-// the messages.
+// A plain stand-in for the Unity engine: the members the game's scripts call, and the few example/
+// needs to drive them. No physics, rendering or sound: example/ runs the frames and sends messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +11,6 @@ namespace UnityEngine
         // The active scene's objects; prefabs and destroyed objects are not in it.
         internal static readonly List<GameObject> scene = new List<GameObject>();
 
-        // Copies a GameObject with its components' field values, at the original's position.
         public static Object Instantiate(Object original)
         {
             var source = (GameObject)original;
@@ -47,11 +45,8 @@ namespace UnityEngine
         internal List<Component> components = new List<Component>();
         internal float destroyAt = float.PositiveInfinity;
 
-        // A prefab is made with inScene false: it is only copied into the scene by Instantiate.
-        public GameObject(bool inScene = true)
-        {
-            if (inScene) scene.Add(this);
-        }
+        // A prefab is made with inScene false.
+        public GameObject(bool inScene = true) { if (inScene) scene.Add(this); }
 
         public void SetActive(bool value) => activeSelf = value;
 
@@ -72,14 +67,11 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { public bool enabled = true; }
 
     public class MonoBehaviour : Behaviour { }
 
-    // Positions are world positions; parent only keeps the children lists.
+    // World positions only; parent keeps the children lists.
     public class Transform
     {
         public Vector3 position;
@@ -101,10 +93,7 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
     }
 
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity;
-    }
+    public class Rigidbody : Component { public Vector3 velocity; }
 
     // No sound device: Play only counts.
     public class AudioSource : Component
@@ -113,10 +102,7 @@ namespace UnityEngine
         public void Play() => plays++;
     }
 
-    public class Collision
-    {
-        public GameObject gameObject;
-    }
+    public class Collision { public GameObject gameObject; }
 
     public struct Vector3
     {
@@ -154,15 +140,10 @@ namespace UnityEngine
         public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min);
     }
 
-    // example/ sets the frame time and advances time after each frame.
-    public static class Time
-    {
-        public static float deltaTime, time;
-    }
+    public static class Time { public static float deltaTime, time; }
 
     public enum KeyCode { Escape, Space }
 
-    // This frame's input, set by example/.
     public static class Input
     {
         public static readonly HashSet<string> buttons = new HashSet<string>();
@@ -183,22 +164,16 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Text : Component
-    {
-        public string text;
-    }
+    public class Text : Component { public string text; }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-    }
+    public struct Scene { public string name; }
 
     public static class SceneManager
     {
-        // The scenes of the build, by name, each with what builds it.
+        // The scenes of the build and what builds each.
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         private static Scene active;
 
@@ -208,7 +183,7 @@ namespace UnityEngine.SceneManagement
         {
             if (!scenes.TryGetValue(name, out var build))
             {
-                Console.Error.WriteLine($"Scene '{name}' is not a scene of the build; nothing is loaded.");
+                Console.Error.WriteLine($"Scene '{name}' is not in the build; nothing loaded.");
                 return;
             }
             Object.scene.Clear();
