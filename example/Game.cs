@@ -124,7 +124,7 @@ public static class Game
         }
         Wake();
         foreach (var behaviour in Find<MonoBehaviour>().Where(b => b.enabled)) Send(behaviour, "Update");
-        Time.time += Time.deltaTime;
+        Time.timeAsDouble += Time.deltaTime;
 
         var gm = GM.instance;
         var (position, velocity) = (ball.transform.position, ball.GetComponent<Rigidbody>().velocity);

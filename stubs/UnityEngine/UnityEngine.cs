@@ -29,11 +29,11 @@ namespace UnityEngine
         public static void Destroy(Object obj) => scene.Remove((GameObject)obj);
 
         // Each call restarts the countdown from now.
-        public static void Destroy(Object obj, float t) => ((GameObject)obj).destroyAt = Time.time + t;
+        public static void Destroy(Object obj, float t) => ((GameObject)obj).destroyAt = Time.timeAsDouble + t;
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            scene.RemoveAll(go => go.destroyAt <= Time.time);
+            scene.RemoveAll(go => go.destroyAt <= Time.timeAsDouble);
             return scene.Where(go => go.activeSelf).SelectMany(go => go.components.OfType<T>()).ToArray();
         }
     }
@@ -43,7 +43,7 @@ namespace UnityEngine
         public Transform transform = new Transform();
         public bool activeSelf = true;
         internal List<Component> components = new List<Component>();
-        internal float destroyAt = float.PositiveInfinity;
+        internal double destroyAt = double.PositiveInfinity;
 
         // A prefab is made with inScene false.
         public GameObject(bool inScene = true) { if (inScene) scene.Add(this); }
@@ -140,7 +140,11 @@ namespace UnityEngine
         public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min);
     }
 
-    public static class Time { public static float deltaTime, time; }
+    public static class Time
+    {
+        public static float deltaTime;
+        public static double timeAsDouble;
+    }
 
     public enum KeyCode { Escape, Space }
 
