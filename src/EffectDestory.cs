@@ -3,16 +3,15 @@ using UnityEngine;
 public class EffectDestory : MonoBehaviour
 {
     public float destoryTime;
+    /// <summary>
+    /// Destroy is called once, so the effect is taken away destoryTime seconds after it starts.
+    /// </summary>
     private void Start()
     {
+        Object.Destroy(base.gameObject, destoryTime);
     }
-    /// <summary>
-    /// Destroy is called again each frame, so the countdown keeps restarting and destoryTime must
-    /// count from the final call.
-    /// </summary>
     private void Update()
     {
-        Object.Destroy(base.gameObject, destoryTime);
     }
 
 }

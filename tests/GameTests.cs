@@ -65,6 +65,13 @@ public class GameTests
     }
 
     [Fact]
+    public void Hit_effect_is_gone_once_destoryTime_has_passed()
+    {
+        Assert.Contains("effects 1", Run("N", "hit 1", "", "", ""));
+        Assert.Contains("effects 0", Game.Frame(""));
+    }
+
+    [Fact]
     public void Caught_pickup_gives_a_life_and_a_dropped_one_is_only_removed()
     {
         Assert.Contains("Lives: 7", Run("LL", "hit 1", "catch"));
