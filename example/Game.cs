@@ -95,7 +95,6 @@ public static class Game
         Input.buttons.Clear(); Input.axes.Clear(); Input.keysDown.Clear();
         var word = line.Trim().Split(' ');
         var rigidbody = ball.GetComponent<Rigidbody>();
-        var pickup = Find<Prop>().FirstOrDefault()?.gameObject;
         var next = GM.instance.nextButton;
         switch (word[0])
         {
@@ -116,8 +115,11 @@ public static class Game
                 Collide(ball, null, "OnCollisionExit");
                 break;
             case "ground": Collide(ground, ball); break;
-            case "catch": if (pickup != null) Collide(paddle, pickup); break;
-            case "drop": if (pickup != null) Collide(ground, pickup); break;
+            case "catch":
+            case "drop":
+                var pickup = Find<Prop>().FirstOrDefault();
+                if (pickup != null) Collide(word[0] == "catch" ? paddle : ground, pickup.gameObject);
+                break;
             case "next":
                 if (next.activeSelf) next.GetComponent<SwitchScene>().switchScene("Level2");
                 break;
