@@ -53,61 +53,52 @@ public class Ball : MonoBehaviour
         if (GM.instance.isPlaying)
         {
             Vector3 normalized = rigidBody.velocity.normalized;
-            // Angle above horizontal in degrees from the y component, from -90 to 90; 57.29578
-            // converts radians to degrees.
-            float num = Mathf.Asin(normalized.y) * 57.29578f;
+            // Angle above horizontal in degrees, from -90 to 90.
+            float num = Mathf.Asin(normalized.y) * Mathf.Rad2Deg;
             // Near-flat upward paths are raised to exactly 15 degrees, keeping the horizontal
             // sign; for example (1, tan 15°) normalizes to about (0.966, 0.259).
             if (num >= 0f && num < 15f)
             {
                 if (normalized.x > 0f)
                 {
-                    float num2 = Mathf.Tan(15f * 0.017453292f);
-                    normalized = new Vector3(1f, num2, 0f).normalized;
+                    normalized = new Vector3(1f, Mathf.Tan(15f * Mathf.Deg2Rad), 0f).normalized;
                 }
                 else
                 {
-                    float num3 = Mathf.Tan(15f * 0.017453292f);
-                    normalized = new Vector3(-1f, num3, 0f).normalized;
+                    normalized = new Vector3(-1f, Mathf.Tan(15f * Mathf.Deg2Rad), 0f).normalized;
                 }
             }
             else if (num > 75f && num <= 90f)
             {
                 if (normalized.x > 0f)
                 {
-                    float num4 = Mathf.Tan(75f * 0.017453292f);
-                    normalized = new Vector3(1f, num4, 0f).normalized;
+                    normalized = new Vector3(1f, Mathf.Tan(75f * Mathf.Deg2Rad), 0f).normalized;
                 }
                 else
                 {
-                    float num5 = Mathf.Tan(75f * 0.017453292f);
-                    normalized = new Vector3(-1f, num5, 0f).normalized;
+                    normalized = new Vector3(-1f, Mathf.Tan(75f * Mathf.Deg2Rad), 0f).normalized;
                 }
             }
             else if (num <= 0f && num > -15f)
             {
                 if (normalized.x > 0f)
                 {
-                    float num6 = Mathf.Tan(-15f * 0.017453292f);
-                    normalized = new Vector3(1f, num6, 0f).normalized;
+                    normalized = new Vector3(1f, Mathf.Tan(-15f * Mathf.Deg2Rad), 0f).normalized;
                 }
                 else
                 {
-                    float num7 = Mathf.Tan(-15f * 0.017453292f);
-                    normalized = new Vector3(-1f, num7, 0f).normalized;
+                    normalized = new Vector3(-1f, Mathf.Tan(-15f * Mathf.Deg2Rad), 0f).normalized;
                 }
             }
             else if (num < -75f && num >= -90f)
             {
                 if (normalized.x > 0f)
                 {
-                    float num8 = Mathf.Tan(-75f * 0.017453292f);
-                    normalized = new Vector3(1f, num8, 0f).normalized;
+                    normalized = new Vector3(1f, Mathf.Tan(-75f * Mathf.Deg2Rad), 0f).normalized;
                 }
                 else
                 {
-                    float num9 = Mathf.Tan(-75f * 0.017453292f);
-                    normalized = new Vector3(-1f, num9, 0f).normalized;
+                    normalized = new Vector3(-1f, Mathf.Tan(-75f * Mathf.Deg2Rad), 0f).normalized;
                 }
             }
             // Rescaling restores the full speed after every contact, even when no clamp applied,

@@ -130,6 +130,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Deg2Rad = 0.017453292f, Rad2Deg = 57.29578f;
         public static float Asin(float f) => MathF.Asin(f);
         public static float Tan(float f) => MathF.Tan(f);
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
