@@ -54,10 +54,10 @@ public class Ball : MonoBehaviour
         {
             Vector3 normalized = rigidBody.velocity.normalized;
             // Angle above horizontal in degrees, from -90 to 90.
-            float num = Mathf.Asin(normalized.y) * Mathf.Rad2Deg;
+            float angle = Mathf.Asin(normalized.y) * Mathf.Rad2Deg;
             // Near-flat upward paths are raised to exactly 15 degrees, keeping the horizontal
             // sign; for example (1, tan 15°) normalizes to about (0.966, 0.259).
-            if (num >= 0f && num < 15f)
+            if (angle >= 0f && angle < 15f)
             {
                 if (normalized.x > 0f)
                 {
@@ -68,7 +68,7 @@ public class Ball : MonoBehaviour
                     normalized = new Vector3(-1f, Mathf.Tan(15f * Mathf.Deg2Rad), 0f).normalized;
                 }
             }
-            else if (num > 75f && num <= 90f)
+            else if (angle > 75f && angle <= 90f)
             {
                 if (normalized.x > 0f)
                 {
@@ -79,7 +79,7 @@ public class Ball : MonoBehaviour
                     normalized = new Vector3(-1f, Mathf.Tan(75f * Mathf.Deg2Rad), 0f).normalized;
                 }
             }
-            else if (num <= 0f && num > -15f)
+            else if (angle <= 0f && angle > -15f)
             {
                 if (normalized.x > 0f)
                 {
@@ -90,7 +90,7 @@ public class Ball : MonoBehaviour
                     normalized = new Vector3(-1f, Mathf.Tan(-15f * Mathf.Deg2Rad), 0f).normalized;
                 }
             }
-            else if (num < -75f && num >= -90f)
+            else if (angle < -75f && angle >= -90f)
             {
                 if (normalized.x > 0f)
                 {

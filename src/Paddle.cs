@@ -18,11 +18,11 @@ public class Paddle : MonoBehaviour {
             return;
         }
 
-        float num = Input.GetAxisRaw("Horizontal");
-        if (num != 0)
+        float horizontal = Input.GetAxisRaw("Horizontal");
+        if (horizontal != 0)
         {
             Vector3 pos = transform.position;
-            pos.x += num * Time.deltaTime * speed;
+            pos.x += horizontal * Time.deltaTime * speed;
             // Clamping keeps the paddle inside the min..max range on x, whatever the frame time or
             // speed.
             pos.x = Mathf.Clamp(pos.x, min, max);
