@@ -39,7 +39,7 @@ public class Bricks : MonoBehaviour
 
         if (currType == Brick_Type.Prop_Life)
         {
-            GameObject go = (GameObject)Instantiate(lifeProp);
+            GameObject go = Instantiate(lifeProp);
             Vector3 vec = gameObject.transform.position;
             // The pickup spawns half a unit closer on z so it is not buried inside the brick.
             vec.z -= 0.5f;
@@ -47,14 +47,14 @@ public class Bricks : MonoBehaviour
 
         }
         
-        GameObject effect = (GameObject)Instantiate(brickEffectPrefab);
-        effect.transform.position = base.transform.position;
+        GameObject effect = Instantiate(brickEffectPrefab);
+        effect.transform.position = transform.position;
         hitSound.Play();
         // Disabling before checkPassGame matters: the check counts only enabled bricks, and
         // Destroy does not remove the object until the end of the frame.
-        base.enabled = false;
+        enabled = false;
         GM.instance.checkPassGame();
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(gameObject);
         GM.instance.scores++;
 
         GM.instance.ScoreText.text = "Scores: " + GM.instance.scores;

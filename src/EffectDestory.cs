@@ -8,7 +8,7 @@ public class EffectDestory : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        Object.Destroy(base.gameObject, destoryTime);
+        Destroy(gameObject, destoryTime);
     }
     private void Update()
     {

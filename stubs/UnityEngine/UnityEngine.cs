@@ -11,9 +11,9 @@ namespace UnityEngine
         // The active scene's objects; prefabs and destroyed objects are not in it.
         internal static readonly List<GameObject> scene = new List<GameObject>();
 
-        public static Object Instantiate(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
-            var source = (GameObject)original;
+            var source = (GameObject)(Object)original;
             var copy = new GameObject();
             copy.transform.position = source.transform.position;
             copy.activeSelf = source.activeSelf;
@@ -23,7 +23,7 @@ namespace UnityEngine
                 clone.gameObject = copy;
                 copy.components.Add(clone);
             }
-            return copy;
+            return (T)(Object)copy;
         }
 
         public static void Destroy(Object obj) => scene.Remove((GameObject)obj);
